@@ -82,6 +82,8 @@ namespace DominationPPC
             // 
             this.mnuFile.Enabled = ((bool)(resources.GetObject("mnuFile.Enabled")));
             this.mnuFile.MenuItems.Add(this.mnuNewGame);
+            this.mnuFile.MenuItems.Add(this.mnuSep);
+            this.mnuFile.MenuItems.Add(this.mnuExitApp);
             this.mnuFile.Text = resources.GetString("mnuFile.Text");
             // 
             // mnuNewGame

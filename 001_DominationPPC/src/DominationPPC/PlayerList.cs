@@ -35,6 +35,15 @@ namespace DominationPPC
                 : this(boardSizeID, boardSizeName, width, height, inTrial, false)
             {
             }
+            /// <summary>Constructor for GameBoardSize structure.</summary>
+            public GameBoardSize(int boardSizeID, string boardSizeName, int width, int height, bool inTrial, bool lastSelected)
+            {
+                this.boardSizeID = boardSizeID;
+                this.boardSizeName = boardSizeName;
+                this.boardSize = new System.Drawing.Size(width, height);
+                this.inTrial = inTrial;
+                this.lastSelected = lastSelected;
+            }
             /// <summary>Maintains LastSelected field of this structure.</summary>
             public bool LastSelected
             {
@@ -357,6 +366,7 @@ namespace DominationPPC
             this.Location = (System.Drawing.Point)formResources.GetObject("$this.Location");
             this.Text = formResources.GetString("$this.Text");
             this.Visible = (bool)formResources.GetObject("$this.Visible");
+            this.Load += new EventHandler(this.PlayerList_Load);
         }
 
         /// <summary>
