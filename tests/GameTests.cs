@@ -44,6 +44,15 @@ namespace DominationTests
 			};
 		}
 
+		/// <summary>The main window as a new user first sees it.</summary>
+		private static MainForm ShownMainForm()
+		{
+			ResetSettings();
+			MainForm main = new MainForm();
+			main.Show();
+			return main;
+		}
+
 		/// <summary>Presses the start screen's START button, as a user does.</summary>
 		internal static void PressStart(MainForm main)
 		{
@@ -122,9 +131,7 @@ namespace DominationTests
 		[Fact]
 		public void TapPlacesAPieceAndTheComputerAnswers()
 		{
-			ResetSettings();
-			MainForm main = new MainForm();
-			main.Show();
+			MainForm main = ShownMainForm();
 			using (new DialogDriver(PlayWith()))
 			{
 				PressStart(main);
@@ -149,9 +156,7 @@ namespace DominationTests
 		[Fact]
 		public void GamePlayedToTheEndNamesTheWinner()
 		{
-			ResetSettings();
-			MainForm main = new MainForm();
-			main.Show();
+			MainForm main = ShownMainForm();
 			DialogDriver driver;
 			using (driver = new DialogDriver(PlayWith(form => Choose(form, 3, 2, 2, 0, 0))))
 			{
@@ -169,9 +174,7 @@ namespace DominationTests
 		[Fact]
 		public void NewGameFinishesTheRunningGame()
 		{
-			ResetSettings();
-			MainForm main = new MainForm();
-			main.Show();
+			MainForm main = ShownMainForm();
 			using (new DialogDriver(PlayWith()))
 			{
 				PressStart(main);
