@@ -102,6 +102,7 @@ namespace DominationTests
 			int step = 0;
 			bool keptOpen = true;
 			Board board;
+			PlayerList setup = new PlayerList();
 			DialogDriver driver;
 			using (driver = new DialogDriver(form =>
 			{
@@ -119,13 +120,26 @@ namespace DominationTests
 				}
 			}))
 			{
-				board = new PlayerList().DisplayPlayerListAndStartNewGame();
+				board = setup.DisplayPlayerListAndStartNewGame();
 			}
 
 			Assert.Equal(new[] { "2PlayerMin", "BoardSizeNotAvailable", "HardComputerInTrial", "Only2ComputerAllowed" }.Select(Strings.GetString), driver.Messages);
 			Assert.True(keptOpen);
 			Assert.Equal(4, board.Width);
 			Assert.Equal(new[] { 0, 2 }, board.Players.Select(p => p.Id));
+
+			// The next game's setup, on the same dialog: closing it is again a Play attempt.
+			using (new DialogDriver(form =>
+			{
+				CloseSplash(form);
+				if (form is PlayerList)
+				{
+					form.Close();
+				}
+			}))
+			{
+				Assert.NotNull(setup.DisplayPlayerListAndStartNewGame());
+			}
 		}
 
 		[Fact]

@@ -733,6 +733,8 @@ namespace DominationPPC
 
             // Cleared before showing so a previous game's options are not taken as a new Play.
             this._selectedGameOptions = null;
+            // A previous game's Play left Yes; back to OK, a close request is again a Play attempt.
+            this.DialogResult = DialogResult.OK;
             this.ShowDialog();
 
             if (this._selectedGameOptions != null)

@@ -88,7 +88,11 @@ namespace DominationPPC
                     System.Diagnostics.Debugger.Break();
                 }
 
-                return new Bitmap(stream);
+                // GDI+ reads a bitmap's stream while the bitmap lives, so a copy is returned.
+                using (Bitmap loaded = new Bitmap(stream))
+                {
+                    return new Bitmap(loaded);
+                }
             }
         }
 
@@ -119,6 +123,8 @@ namespace DominationPPC
                 // left edge.
                 e.Graphics.DrawString(this.resources.GetString("TRIAL"), font, brush, rightBoundary, startY);
             }
+            font.Dispose();
+            brush.Dispose();
 
             base.OnPaint(e);
         }

@@ -167,7 +167,11 @@ namespace Domination.Controls
                     MessageBox.Show("File " + filenamePath + " not embedded correctly!");
                     System.Diagnostics.Debugger.Break();
                 }
-                return new Bitmap(stream);
+                // GDI+ reads a bitmap's stream while the bitmap lives, so a copy is returned.
+                using (Bitmap loaded = new Bitmap(stream))
+                {
+                    return new Bitmap(loaded);
+                }
             }
         }
 
@@ -195,6 +199,7 @@ namespace Domination.Controls
             {
                 Brush backgroundBrush = new SolidBrush(Color.CornflowerBlue);
                 e.Graphics.DrawString("No game in progress", this.Font, backgroundBrush, 0, 0);
+                backgroundBrush.Dispose();
             }
             else
             {

@@ -59,6 +59,7 @@ namespace Domination.Controls
         {
             Brush bkgndBrush = new SolidBrush(BackColor);
             g.FillRectangle(bkgndBrush, ClientRectangle);
+            bkgndBrush.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -122,7 +123,9 @@ namespace Domination.Controls
 
                     Pen pen = new Pen(Color.Black);
                     e.Graphics.DrawRectangle(pen, r2);
+                    pen.Dispose();
                 }
+                brush.Dispose();
 
                 liney += lineheight;
             }

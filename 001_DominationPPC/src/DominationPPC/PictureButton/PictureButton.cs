@@ -71,14 +71,20 @@ namespace DominationPPC.PictureButton
 
 				// Text is centred in the client area; for example, a client width of 80 and a text
 				// width of 40 give x = 20.
-				e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor),
-					(ClientSize.Width - textSize.Width) / 2,
-					(ClientSize.Height - textSize.Height) / 2);
+				using (SolidBrush textBrush = new SolidBrush(ForeColor))
+				{
+					e.Graphics.DrawString(Text, Font, textBrush,
+						(ClientSize.Width - textSize.Width) / 2,
+						(ClientSize.Height - textSize.Height) / 2);
+				}
 			}
 
             // just a development cludge so we can tell that the control drew, but there's no image there...
             // Note that you MUST have a Black Pen defined here if this is to work on a monochrome display
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black), 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
+            using (System.Drawing.Pen borderPen = new System.Drawing.Pen(System.Drawing.Color.Black))
+            {
+                e.Graphics.DrawRectangle(borderPen, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
+            }
 
 			base.OnPaint (e);
 		}
