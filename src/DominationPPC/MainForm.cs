@@ -96,7 +96,7 @@ namespace DominationPPC
 		/// <summary>
 		/// This is the board area limit; the score panel fills the height below it.
 		/// </summary>
-		private static readonly Size _maximumDominationControlSize = new Size(S.GetPlatformValue(225, 225), S.GetPlatformValue(210, 285));
+		private static readonly Size _maximumDominationControlSize = new Size(Platform.GetPlatformValue(225, 225), Platform.GetPlatformValue(210, 285));
 
 		#endregion
 

@@ -5,7 +5,7 @@ namespace DominationPPC
 	/// <summary>
 	/// Picks a layout value for the screen the program runs on.
 	/// </summary>
-	public class S
+	public class Platform
 	{
 		/// <summary>
 		/// The first value on a 240x320 Pocket PC screen, the second on a taller screen.
