@@ -64,7 +64,7 @@ namespace DominationPPC
 				 return;
 
 			// Each new Board gets its own handler.
-			_currentGame.GameOver += new EventHandler(m_currentGame_GameOver);
+			_currentGame.GameOver += new EventHandler(currentGame_GameOver);
 
 			_dominationControl.InitializeGame(_currentGame);
 
@@ -136,7 +136,7 @@ namespace DominationPPC
 
 		#region Game Completion
 
-		private void m_currentGame_GameOver(object sender, EventArgs e)
+		private void currentGame_GameOver(object sender, EventArgs e)
 		{
 			Refresh();
 

@@ -183,10 +183,10 @@ namespace Domination.Controls
         private void DrawBoardSquare(Graphics g, Rectangle location, BoardSquare sq)
         {
             // Subtract one because numPieces has one for the empty "off" state
-            int row = sq.NumPieces - 1;
-            int col = sq.OwningPlayer.Id;
+            int col = sq.NumPieces - 1;
+            int row = sq.OwningPlayer.Id;
             // Example: NumPieces 3 and player Id 1 select the source cell at (2 widths, 1 height).
-            Rectangle ballsLocation = new Rectangle(row*_bitmapSize.Width, col*_bitmapSize.Height, _bitmapSize.Width, _bitmapSize.Height);
+            Rectangle ballsLocation = new Rectangle(col*_bitmapSize.Width, row*_bitmapSize.Height, _bitmapSize.Width, _bitmapSize.Height);
 
             g.DrawImage(_balls, location, ballsLocation, GraphicsUnit.Pixel);
         }
