@@ -84,7 +84,7 @@ namespace Domination.Controls
             }
 
             int liney = barsq.Top;
-            int indicatorsquaresize = lineheight - 1;
+            int indicatorsquaresize = lineheight - PLAYER_BAR_GAP;
             int indicatorsquarewidth = indicatorsquaresize + INDICATOR_GAP;
             // With lineheight 9 and width 92, the indicator is 8, plus the gap makes 13, and the
             // maximum bar is 92-3-13 = 76.
@@ -110,7 +110,7 @@ namespace Domination.Controls
                 else
                     barwidth = PLAYER_BAR_MINSIZE + (numpieces*maxbarwidth)/maxpieces;
 
-                Rectangle br = new Rectangle(indicatorsquarewidth, liney, barwidth, lineheight - 1);
+                Rectangle br = new Rectangle(indicatorsquarewidth, liney, barwidth, lineheight - PLAYER_BAR_GAP);
                 // p.Id indexes the colour table, so it must be in 0..3.
                 Brush brush = new SolidBrush(_playerColors[p.Id]);
                 e.Graphics.FillRectangle(brush, br);
@@ -118,7 +118,7 @@ namespace Domination.Controls
                 if (p == _board.CurrentPlayer)
                 {
                     Rectangle r2 = new Rectangle(barsq.Left, liney, indicatorsquaresize - 1,
-                                                 lineheight - 1 - 1);
+                                                 lineheight - PLAYER_BAR_GAP - 1);
                     e.Graphics.FillRectangle(brush, r2);
 
                     Pen pen = new Pen(Color.Black);
