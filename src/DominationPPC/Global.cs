@@ -124,8 +124,7 @@ namespace DominationPPC
 
 			AssemblyName asmName = currentAssembly.GetName();
 
-			string ver = string.Format("{0:D}.{1:D}", asmName.Version.Major, asmName.Version.Minor);
-			return ver;
+			return string.Format("{0:D}.{1:D}", asmName.Version.Major, asmName.Version.Minor);
 		}
 
 		public static string GetOwnerName()

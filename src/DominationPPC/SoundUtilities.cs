@@ -55,7 +55,6 @@ namespace DominationPPC
             // still returned to the caller.
             if (strm == null)
             {
-                string[] n = Assembly.GetExecutingAssembly().GetManifestResourceNames();
                 MessageBox.Show("File " + filenamePath + " not embedded correctly!");
                 System.Diagnostics.Debugger.Break();
             }

@@ -44,8 +44,6 @@ namespace DominationPPC
         /// </summary>
         private void InitializeComponent()
         {
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(GetType());
-
             // 
             // btnStartGame
             // 
@@ -83,7 +81,6 @@ namespace DominationPPC
             {
                 if (stream == null)
                 {
-                    string[] symbols = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceNames();
                     System.Windows.Forms.MessageBox.Show("File " + filenamePath + " not embedded correctly!");
                     System.Diagnostics.Debugger.Break();
                 }

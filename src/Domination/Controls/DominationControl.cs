@@ -163,7 +163,6 @@ namespace Domination.Controls
             {
                 if (stream == null)
                 {
-                    Assembly.GetExecutingAssembly().GetManifestResourceNames();
                     MessageBox.Show("File " + filenamePath + " not embedded correctly!");
                     System.Diagnostics.Debugger.Break();
                 }

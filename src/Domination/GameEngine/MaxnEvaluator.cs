@@ -40,8 +40,7 @@ namespace Domination.GameEngine
 			}
 			else 
 			{
-				ScoreTuple score = _evaluationFunction.ScorePlayersPositions(cloneBoard);
-				return score;
+				return _evaluationFunction.ScorePlayersPositions(cloneBoard);
 			}
 		}
 		

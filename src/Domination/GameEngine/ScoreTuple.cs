@@ -62,9 +62,8 @@ namespace Domination.GameEngine
 		{
 			var scoreString = new System.Text.StringBuilder();
 			scoreString.Append("( ");
-			foreach (var f in _scores)
+			foreach (float score in _scores)
 			{
-				float score = (float) f;
 				scoreString.AppendFormat("{0:n2} ", score);
 			}
 			scoreString.Append(")");
